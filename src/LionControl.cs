@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Plays the player animations from joystick events and locks movement while a bite plays after a
+/// catch.
+/// </summary>
+public class LionControl : MonoBehaviour {
+	
+	public AnimationClip idle;
+	public AnimationClip run;
+	
+	public AnimationClip jump;
+	public AnimationClip JumpAttack;
+	
+	public AnimationClip bite;
+
+	public GameObject JoyStick;
+
+	public Animation Gorilla;
+	// Use this for initialization
+	void Start () {
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		// While CaughtEnemy is true, this block runs every frame. It restarts the bite clip and
+		// starts both coroutines again each frame, and the earliest ones finish first.
+		if(TargetScript.CaughtEnemy){
+			JoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
+			JoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
+			gameObject.GetComponent<Animation>().Play(bite.name);	
+			StartCoroutine(waitforAttackAnimationPlay());
+			StartCoroutine(waitforJoyStickenable());
+		}
+		
+	}
+	/// <summary>
+	/// Each direction sets a different axisY speed, and releasing the stick sets the speed to 0.
+	/// </summary>
+	public void JoyStickMoveUP(){
+		JoyStick.GetComponent<ETCJoystick>().axisY.speed = 20f;
+		gameObject.GetComponent<Animation>().Play(run.name);
+	}
+	public void JoyStickMoveDown(){
+		JoyStick.GetComponent<ETCJoystick>().axisY.speed = 15f;
+		gameObject.GetComponent<Animation>().Play(run.name);
+	}
+
+	public void JoyStickMoveLeft(){
+		JoyStick.GetComponent<ETCJoystick>().axisY.speed = 15f;
+		gameObject.GetComponent<Animation>().Play(run.name);
+	}
+	public void JoyStickMoveRight(){
+		JoyStick.GetComponent<ETCJoystick>().axisY.speed = 14f;
+		gameObject.GetComponent<Animation>().Play(run.name);
+	}
+	public void JoyStickPressedEnd(){
+		JoyStick.GetComponent<ETCJoystick>().axisY.speed = 0f;
+
+		gameObject.GetComponent<Animation>().Play(idle.name);
+	}
+
+
+
+
+	public void LionJumpButton(){
+		gameObject.GetComponent<Animation>().Play(JumpAttack.name);
+		StartCoroutine(waitforIdealAnimationPlayAfterjump());
+
+	}
+
+	
+	IEnumerator waitforIdealAnimationPlayAfterjump(){
+		yield return new WaitForSeconds(2f);
+		gameObject.GetComponent<Animation>().Play(idle.name);
+
+
+	}
+
+
+	/// <summary>
+	/// This runs after the 1.7 s joystick re-enable, so from 1.7 s to 2.5 s the stick works but the
+	/// bite state is still active. Clearing CaughtEnemy here also ends the health gain in GamePlay.
+	/// </summary>
+	IEnumerator waitforAttackAnimationPlay(){
+		yield return new WaitForSeconds(2.5f);
+		JoyStickPressedEnd();
+		TargetScript.CaughtEnemy = false;
+
+	}
+
+	IEnumerator waitforJoyStickenable(){
+		yield return new WaitForSeconds(1.7f);
+		JoyStick.GetComponent<ETCJoystick>().axisY.enable = true;
+		JoyStick.GetComponent<ETCJoystick>().axisX.enable = true;
+	}
+}
