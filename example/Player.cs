@@ -17,7 +17,7 @@ public static class Player {
 		{ "right", "JoyStickMoveRight" }, { "release", "JoyStickPressedEnd" }
 	};
 	static readonly Dictionary<string, string> Buttons = new Dictionary<string, string> {
-		{ "jump", "LionJumpButton" }, { "pause", "PauseButton" }, { "resume", "ResumeButton" }, { "menu", "MainmenuButton" },
+		{ "pause", "PauseButton" }, { "resume", "ResumeButton" }, { "menu", "MainmenuButton" },
 		{ "restart", "RestartButton" }, { "next", "NextButton" }, { "rate", "RateButton" }, { "icon 1", "Icon1" }, { "icon 2", "Icon2" },
 		{ "icon 3", "Icon3" }, { "icon 4", "Icon4" }, { "icon 5", "Icon5" }, { "icon 6", "Icon6" }
 	};
@@ -77,7 +77,7 @@ public static class Player {
 				Lion.SendMessage(JoyStickEvents[line]);
 			}
 		}else if(line == "jump"){
-			Lion.SendMessage(Buttons[line]);
+			Lion.SendMessage("LionJumpButton");
 		}else if(Buttons.ContainsKey(line)){
 			Game.gameObject.SendMessage(Buttons[line]);
 		}else if(line == "catch"){
