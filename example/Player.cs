@@ -9,6 +9,8 @@ using UnityEngine;
 public static class Player {
 
 	public const float Frame = 1f / 60;
+	// Scene 0 is the menu and scenes 1 to LastLevel are the levels in the build.
+	const int LastLevel = 12;
 	public static readonly string[] Panels = { "GamePlayPanel", "LaveledFailed", "PausedPanel", "LaveledSuccess", "CloudeHintPanel", "CommingSoonPanel" };
 	static readonly string[] ProgressKeys = { "PPOne", "PPTwo", "PPThree", "PPFour", "PPFive", "PPSix", "PPSeven", "PPEight", "PPNine", "PPTen", "PPEleven", "PPTwelve" };
 
@@ -29,8 +31,8 @@ public static class Player {
 
 	static int Main(string[] args){
 		int level = args.Length > 0 ? int.Parse(args[0]) : 1;
-		if(level < 1 || level > 12){
-			Console.WriteLine("Levels are 1 to 12.");
+		if(level < 1 || level > LastLevel){
+			Console.WriteLine("Levels are 1 to " + LastLevel + ".");
 			return 1;
 		}
 		Start(level);
@@ -56,7 +58,7 @@ public static class Player {
 
 	/// <summary>Loads the scene of that level and runs its first frame.</summary>
 	public static void Start(int level){
-		Engine.sceneCount = 13;
+		Engine.sceneCount = LastLevel + 1;
 		Engine.buildScene = Build;
 		Application.LoadLevel(level);
 		Engine.Step(Frame);
