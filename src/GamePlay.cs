@@ -119,11 +119,12 @@ public class GamePlay : MonoBehaviour {
 		// with no catches.
 		palyerhealth -= Time.deltaTime * 0.1f;
 		// CaughtEnemy stays true until LionControl clears it 2.5 s later. This block therefore
-		// runs every frame in that window, adding 0.1 per frame minus 0.5 per second. At 60 fps
-		// that is a gain of roughly 6 per second, and it stops once the bar is full.
+		// runs every frame in that window, adding 0.1 per frame times timeScale minus 0.5 per
+		// second. At 60 fps that is a gain of roughly 6 per second, none while paused, and it
+		// stops once the bar is full.
 		if(TargetScript.CaughtEnemy){
 			if(playerBloodbar.fillAmount < 1){
-				palyerhealth += 0.1f;
+				palyerhealth += 0.1f * Time.timeScale;
 				palyerhealth -= Time.deltaTime * 0.5f;
 			}
 
@@ -157,7 +158,7 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			// Each level stores its progress under its own key, and the stored value equals the
 			// level number. The check means the value is only written when it is lower than that
 			// number.
@@ -166,6 +167,7 @@ public class GamePlay : MonoBehaviour {
 			}
 		}
 		if(Application.loadedLevel == 2 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -173,13 +175,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTwo") <2){
 				PlayerPrefs.SetInt("PPTwo",2);
 			}
 		}
 
 		if(Application.loadedLevel == 3 && TotalEnmyes <=0 &&  palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -187,13 +190,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPThree") < 3){
 				PlayerPrefs.SetInt("PPThree",3);
 			}
 		}
 
 		if(Application.loadedLevel == 4 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -201,13 +205,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPFour")<4){
 				PlayerPrefs.SetInt("PPFour",4);
 			}
 		}
 
 		if(Application.loadedLevel == 5 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -215,13 +220,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPFive") <5){
 				PlayerPrefs.SetInt("PPFive",5);
 			}
 		}
 
 		if(Application.loadedLevel == 6 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -229,13 +235,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPSix") <6){
 				PlayerPrefs.SetInt("PPSix",6);
 			}
 		}
 
 		if(Application.loadedLevel == 7 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -243,13 +250,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPSeven")< 7){
 				PlayerPrefs.SetInt("PPSeven",7);
 			}
 		}
 
 		if(Application.loadedLevel == 8 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -257,13 +265,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPEight") < 8){
 				PlayerPrefs.SetInt("PPEight",8);
 			}
 		}
 
 		if(Application.loadedLevel == 9 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -271,13 +280,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPNine") < 9){
 				PlayerPrefs.SetInt("PPNine",9);
 			}
 		}
 
 		if(Application.loadedLevel == 10 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -285,13 +295,14 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTen") < 10){
 				PlayerPrefs.SetInt("PPTen",10);
 			}
 		}
 
 		if(Application.loadedLevel == 11 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
@@ -299,7 +310,7 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPEleven") < 11){
 				PlayerPrefs.SetInt("PPEleven",11);
 			}
@@ -307,6 +318,7 @@ public class GamePlay : MonoBehaviour {
 		// Level 12 is the last one, so it shows the coming-soon panel in place of the success
 		// panel.
 		if(Application.loadedLevel == 12 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
+			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull12());
 			
 			Time.timeScale = 0.3f;
@@ -314,7 +326,7 @@ public class GamePlay : MonoBehaviour {
 				LevelComplete = true;
 				Levelint =1;
 			}
-			EnemyesLabel.text = TotalEnmyes+ "0";
+			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTwelve") < 12){
 				PlayerPrefs.SetInt("PPTwelve",12);
 			}

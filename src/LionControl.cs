@@ -18,6 +18,8 @@ public class LionControl : MonoBehaviour {
 	public GameObject JoyStick;
 
 	public Animation Gorilla;
+
+	bool BitePlaying;
 	// Use this for initialization
 	void Start () {
 
@@ -27,14 +29,18 @@ public class LionControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// While CaughtEnemy is true, this block runs every frame. It restarts the bite clip and
-		// starts both coroutines again each frame, and the earliest ones finish first.
+		// While CaughtEnemy is true, the bite clip plays every frame. The stick's lock and the two
+		// coroutines that end it start on the first frame only: BitePlaying stays true until
+		// waitforAttackAnimationPlay clears it along with CaughtEnemy.
 		if(TargetScript.CaughtEnemy){
-			JoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
-			JoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
 			gameObject.GetComponent<Animation>().Play(bite.name);	
-			StartCoroutine(waitforAttackAnimationPlay());
-			StartCoroutine(waitforJoyStickenable());
+			if(!BitePlaying){
+				BitePlaying = true;
+				JoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
+				JoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
+				StartCoroutine(waitforAttackAnimationPlay());
+				StartCoroutine(waitforJoyStickenable());
+			}
 		}
 		
 	}
@@ -90,6 +96,7 @@ public class LionControl : MonoBehaviour {
 		yield return new WaitForSeconds(2.5f);
 		JoyStickPressedEnd();
 		TargetScript.CaughtEnemy = false;
+		BitePlaying = false;
 
 	}
 

@@ -129,6 +129,11 @@ public class LevelTests {
 		Assert.True(Player.JoyStick.activeSelf && Player.Map.activeSelf);
 		Run("wait 3.1");
 		Assert.Equal(0f, Alpha("CloudeHintPanel"));
+		// A catch's health gain waits out the pause too.
+		Run("wait 20", "catch", "pause");
+		health = GamePlay.palyerhealth;
+		Run("wait 5");
+		Assert.Equal(health, GamePlay.palyerhealth);
 	}
 
 	[Fact]
@@ -172,6 +177,10 @@ public class LevelTests {
 		Assert.Equal(-10f, Player.MainCamera.transform.position.z - Player.Lion.transform.position.z, 3);
 		Run("catch", "up", "wait 1");
 		Assert.Equal(Player.Targets[0].transform.position, Player.Lion.transform.position);
+		// Once the bite has ended, nothing left of it stops the stick or its clip.
+		Run("wait 1.6", "up", "wait 1");
+		Assert.Equal(20f, Stick.axisY.speed);
+		Assert.Equal("run", Clip);
 	}
 
 	[Fact]
