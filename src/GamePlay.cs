@@ -28,7 +28,7 @@ public class GamePlay : MonoBehaviour {
 
 	public GameObject KGFMAPSystemOBJ;
 
-	int Levelint;
+	int LevelEnded;
 	// Use this for initialization
 	void Start () {
 
@@ -96,9 +96,9 @@ public class GamePlay : MonoBehaviour {
 		KGFMAPSystemOBJ.SetActive(true);
 		
 		ShowHintPanel = true;
-		// Levelint is 0 until the level ends as a win or a loss. It is set to 1 once, so the end
+		// LevelEnded is 0 until the level ends as a win or a loss. It is set to 1 once, so the end
 		// is only handled the first time.
-		Levelint =0;
+		LevelEnded =0;
 
 
 		GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 1f;
@@ -132,13 +132,13 @@ public class GamePlay : MonoBehaviour {
 
 		playerBloodbar.fillAmount = palyerhealth/10;
 
-	// Starts this coroutine only once because Levelint changes from 0 to 1 here.
-	if( palyerhealth < 0f && Levelint == 0){
+	// Starts this coroutine only once because LevelEnded changes from 0 to 1 here.
+	if( palyerhealth < 0f && LevelEnded == 0){
 			Time.timeScale = 0.3f;
 			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;		
 			StartCoroutine(waitForLevelFailed());
 			LevelFailed = true;
-			Levelint = 1;
+			LevelEnded = 1;
 	}
 		// Runs every frame while either flag is set, so a new waitForcameraRotateEnd coroutine
 		// starts each frame until the first one clears the flags after 3 s.
@@ -148,15 +148,15 @@ public class GamePlay : MonoBehaviour {
 
 		// These blocks still run every frame after the win, so waitForLevelSuccessfull starts
 		// again each frame. The panel change happens 3 s later, and because timeScale is 0.3 that
-		// is about 10 real seconds. The flag Levelint stops LevelComplete from being set again.
+		// is about 10 real seconds. The flag LevelEnded stops LevelComplete from being set again.
 		if(Application.loadedLevel == 1 && TotalEnmyes <=0 && palyerhealth >0f && MainMenu.selectLiontexture ==0){
 			GameObject.Find("GamePlayPanel").GetComponent<UIPanel>().alpha = 0f;
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			// Each level stores its progress under its own key, and the stored value equals the
@@ -171,9 +171,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTwo") <2){
@@ -186,9 +186,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPThree") < 3){
@@ -201,9 +201,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPFour")<4){
@@ -216,9 +216,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPFive") <5){
@@ -231,9 +231,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPSix") <6){
@@ -246,9 +246,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPSeven")< 7){
@@ -261,9 +261,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPEight") < 8){
@@ -276,9 +276,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPNine") < 9){
@@ -291,9 +291,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTen") < 10){
@@ -306,9 +306,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPEleven") < 11){
@@ -322,9 +322,9 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine(waitForLevelSuccessfull12());
 			
 			Time.timeScale = 0.3f;
-			if(Levelint == 0 ){
+			if(LevelEnded == 0 ){
 				LevelComplete = true;
-				Levelint =1;
+				LevelEnded =1;
 			}
 			EnemyesLabel.text = TotalEnmyes+ "";
 			if(PlayerPrefs.GetInt("PPTwelve") < 12){
