@@ -75,12 +75,12 @@ public class LionControl : MonoBehaviour {
 
 	public void LionJumpButton(){
 		gameObject.GetComponent<Animation>().Play(JumpAttack.name);
-		StartCoroutine(waitforIdealAnimationPlayAfterjump());
+		StartCoroutine(waitforIdleAnimationPlayAfterjump());
 
 	}
 
 	
-	IEnumerator waitforIdealAnimationPlayAfterjump(){
+	IEnumerator waitforIdleAnimationPlayAfterjump(){
 		yield return new WaitForSeconds(2f);
 		gameObject.GetComponent<Animation>().Play(idle.name);
 
